@@ -19,6 +19,8 @@ public class GestionNiveaux : MonoBehaviour {
 
 	public static GestionNiveaux gestion;
 
+	public GestionNiveaux() { }
+
 	public GestionNiveaux(int a, int b, int c, int d)
 	{
 		rayon = a ;
