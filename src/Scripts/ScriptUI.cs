@@ -186,7 +186,7 @@ public class ScriptUI : MonoBehaviour {
 			mul = 1 ;
 			break;
 		}
-		int res = (int)(Random.Range(1,101)+Mathf.Max(Mathf.Abs(CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position.x),Mathf.Abs(CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position.y))*50)*mul;
+		int res = (int)(Random.Range(1,101)+Mathf.Max(Mathf.Abs(CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position.x),Mathf.Abs(CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position.z))*50)*mul;
 
 		int dice = Random.Range(1,101);
 
