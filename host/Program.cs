@@ -19,12 +19,10 @@ public static class Program {
 					Engine.Frame();
 				break;
 			case "click":
-				Mouse(words);
-				Input.clicked = true;
-				Engine.Frame();
+				Click(float.Parse(words[1]), float.Parse(words[2]));
 				break;
 			case "mouse":
-				Mouse(words);
+				Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
 				break;
 			case "axis":
 				Input.axes[string.Join(" ", words[1..^1])] = float.Parse(words[^1]);
@@ -46,7 +44,11 @@ public static class Program {
 		}
 	}
 
-	static void Mouse(string[] words) => Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
+	public static void Click(float x, float y) {
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.clicked = true;
+		Engine.Frame();
+	}
 
 	// What a button's On Click does: the first active script that has the method.
 	public static void Press(string method) {
