@@ -52,13 +52,13 @@ public static class Program {
 
 	// What a button's On Click does: the first active script that has the method.
 	public static void Press(string method) {
-		var script = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
-			.FirstOrDefault(s => s.GetType().GetMethod(method, Type.EmptyTypes) != null);
-		if (script == null) {
+		var pressed = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
+			.Select(s => (script: s, handler: s.GetType().GetMethod(method, Type.EmptyTypes))).FirstOrDefault(p => p.handler != null);
+		if (pressed.script == null) {
 			Console.WriteLine("No active script has " + method);
 			return;
 		}
-		Engine.Invoke(() => script.GetType().GetMethod(method, Type.EmptyTypes).Invoke(script, null));
+		Engine.Invoke(() => pressed.handler.Invoke(pressed.script, null));
 		Engine.Frame();
 	}
 
