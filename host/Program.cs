@@ -62,14 +62,18 @@ public static class Program {
 		Engine.Frame();
 	}
 
+	// The zones of the map, the temple's included.
+	public static Zone[] Zones => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Zone>()).Where(z => z != null).ToArray();
+
 	static void Show() {
 		Console.WriteLine("Scene: " + Application.loadedLevelName);
 		if (Camera.main != null)
 			Console.WriteLine("Camera: " + Camera.main.transform.position);
-		var zones = Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Zone>()).Where(z => z != null).ToList();
-		if (zones.Count > 0) {
+		var zones = Zones;
+		if (zones.Length > 0) {
 			int low = (int)zones.Min(z => z.transform.position.x), high = (int)zones.Max(z => z.transform.position.x);
-			for (int z = (int)zones.Max(c => c.transform.position.z); z >= (int)zones.Min(c => c.transform.position.z); z--) {
+			int top = (int)zones.Max(z => z.transform.position.z), bottom = (int)zones.Min(z => z.transform.position.z);
+			for (int z = top; z >= bottom; z--) {
 				var row = new char[high - low + 1];
 				for (int x = low; x <= high; x++) {
 					var zone = zones.FirstOrDefault(c => c.transform.position.x == x && c.transform.position.z == z);

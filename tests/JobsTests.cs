@@ -24,9 +24,7 @@ public class JobsTests {
 			Engine.Frame();
 	}
 
-	static Zone[] Zones => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Zone>()).Where(z => z != null).ToArray();
-
-	static Zone ZoneAt(int x, int z) => Zones.Single(c => c.transform.position.x == x && c.transform.position.z == z);
+	static Zone ZoneAt(int x, int z) => Program.Zones.Single(c => c.transform.position.x == x && c.transform.position.z == z);
 
 	static void Select(int x, int z) => Program.Click(400 + 40 * x, 300 + 40 * z);
 
@@ -55,8 +53,8 @@ public class JobsTests {
 			Start("Main menu");
 			Program.Press(size);
 			Assert.Equal("Scene_Garnemex", Application.loadedLevelName);
-			Assert.Equal(cells * cells, Zones.Length);
-			Assert.Equal(cells, Zones.Select(z => z.transform.position.x).Distinct().Count());
+			Assert.Equal(cells * cells, Program.Zones.Length);
+			Assert.Equal(cells, Program.Zones.Select(z => z.transform.position.x).Distinct().Count());
 			Assert.Equal(threshold, Demarrage.nbreDisciplePourGagner);
 		}
 	}
@@ -89,7 +87,7 @@ public class JobsTests {
 		Assert.Equal(4, temple.zoneType);
 		Assert.Equal(new Vector3(0, 0, 0), temple.transform.position);
 		string[] textures = { "Neutral", "Bad", "Good", "Ally" };
-		foreach (var zone in Zones.Where(z => z != temple)) {
+		foreach (var zone in Program.Zones.Where(z => z != temple)) {
 			float ring = Mathf.Max(Mathf.Abs(zone.transform.position.x), Mathf.Abs(zone.transform.position.z));
 			Assert.True(zone.zoneType == 1 || zone.zoneType <= 3 && ring >= 2 && ring <= 4, "zone " + zone.zoneType + " on ring " + ring);
 			Assert.Equal(textures[zone.zoneType - 1], Texture(zone));
