@@ -190,7 +190,7 @@ public class ScriptUI : MonoBehaviour {
 
 		int dice = Random.Range(1,101);
 
-		if (dice > Mathf.Min(res/GestionNiveaux.gestion.getInfluenceTotale()*100,90)) {
+		if (dice > Mathf.Min((float) res/(float) GestionNiveaux.gestion.getInfluenceTotale()*100,90)) {
 				CaseActuelle.infoCase.elementSelectionne.setZoneType(4);
 				CaseActuelle.infoCase.setZoneType(4);
 				GestionNiveaux.gestion.influenceMax += CaseActuelle.infoCase.elementSelectionne.influence;
