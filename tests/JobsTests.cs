@@ -214,6 +214,18 @@ public class JobsTests {
 				Assert.InRange(paid, 51 * mul / 4, 150 * mul / 4);
 		}
 		Assert.Equal(4, zone.zoneType);
+		// The chance of failing is the draw's share of the influence, also when the influence is larger than the draw.
+		int failures = 0;
+		for (int i = 0; i < 30; i++) {
+			zone.setZoneType(3);
+			Select(1, 0);
+			Game.influenceMax = 151;
+			Game.setInfluenceTotale(1000);
+			Program.Press("capturer");
+			if (zone.zoneType != 4)
+				failures++;
+		}
+		Assert.True(failures > 0);
 	}
 
 	[Fact]
@@ -253,7 +265,8 @@ public class JobsTests {
 		Assert.Null(GameObject.Find("UI"));
 		Assert.Equal(new Vector3(0, 2, 0), hippocampe.transform.position);
 		Assert.True(hippocampe.GetComponent<AudioSource>().isPlaying);
-		Frames(11 * 60);
+		// One frame past the 11 s, so that the frame's time, rounded, has reached the wake time.
+		Frames(11 * 60 + 1);
 		Assert.True(hippocampe.GetComponent<ParticleSystem>().isPlaying);
 		Assert.False(hippocampe.GetComponent<Animation>().isPlaying);
 		Frames(5 * 60 + 60);
