@@ -218,7 +218,6 @@ public class ScriptUI : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		UI = new ScriptUI();
 		UI = this ;
 		majUI ();
 	}
