@@ -21,12 +21,12 @@ public class GestionNiveaux : MonoBehaviour {
 
 	public GestionNiveaux() { }
 
-	public GestionNiveaux(int a, int b, int c, int d)
+	public GestionNiveaux(int rayon, int nbreCasesBad, int nbreCasesGood, int nbreActionsTour)
 	{
-		rayon = a ;
-		nbreCasesBad = b ;
-		nbreCasesGood = c ;
-		nbreActionsTour = d ;
+		this.rayon = rayon ;
+		this.nbreCasesBad = nbreCasesBad ;
+		this.nbreCasesGood = nbreCasesGood ;
+		this.nbreActionsTour = nbreActionsTour ;
 	}
 
 	public int getInfluenceTotale()
@@ -98,14 +98,14 @@ public class GestionNiveaux : MonoBehaviour {
 	
 	public void finDeTour()
 	{
-		int var = (int) (Random.Range(-50,51) + Mathf.Min(((float)gestion.getAdorationTotale()/(float)gestion.getDiscipleTotal()),2f) * 100f - 50f) ;
+		int variation = (int) (Random.Range(-50,51) + Mathf.Min(((float)gestion.getAdorationTotale()/(float)gestion.getDiscipleTotal()),2f) * 100f - 50f) ;
 
-		if(var<-50)
-			var = -50;
-		if (var>20)
-			var = 20 ;
+		if(variation<-50)
+			variation = -50;
+		if (variation>20)
+			variation = 20 ;
 
-		setDiscipleTotal((int)(var/100f*discipleTotal));
+		setDiscipleTotal((int)(variation/100f*discipleTotal));
 
 		int ratioAdo = adorationTotale/influenceTotale;
 
