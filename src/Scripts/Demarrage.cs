@@ -27,7 +27,7 @@ public class Demarrage : MonoBehaviour {
 	}
 
 
-	public int getNbreTour()
+	public int getNbreActionsTour()
 	{
 		switch(GestionNiveaux.gestion.niveauActuel)
 		{
@@ -60,15 +60,14 @@ public class Demarrage : MonoBehaviour {
 
 		GestionNiveaux[] tab = {niveau1,niveau2,niveau3,niveau4};
 
-		int nbre = niveau1.getNbreElements();
 		int i = 0;
 		foreach(GestionNiveaux niv in tab)
 		{
 			i+= niv.nbreCasesBad;
 		}
 
-		int[] abs1 = new int[i];
-		int[] ord1 = new int[i];
+		int[] absBad = new int[i];
+		int[] ordBad = new int[i];
 
 		int niveauActu = 1;
 		int nbreRestantCeNiveau = tab[1].nbreCasesBad ;
@@ -82,26 +81,26 @@ public class Demarrage : MonoBehaviour {
 			}
 			nbreRestantCeNiveau--;
 			int rayon = Random.Range(tab[niveauActu-1].rayon+1,tab[niveauActu].rayon+1);
-			int altuiser = Random.Range(1,rayon*8+2);
-			if(altuiser<2*rayon+2)
+			int positionAnneau = Random.Range(1,rayon*8+2);
+			if(positionAnneau<2*rayon+2)
 			{
-				abs1[j] = altuiser-rayon-1;
-				ord1[j] = rayon;
+				absBad[j] = positionAnneau-rayon-1;
+				ordBad[j] = rayon;
 			}
-			else if(altuiser<4*rayon+2)
+			else if(positionAnneau<4*rayon+2)
 			{
-				abs1[j] = rayon;
-				ord1[j] = altuiser-rayon*3-1;
+				absBad[j] = rayon;
+				ordBad[j] = positionAnneau-rayon*3-1;
 			}
-			else if(altuiser<6*rayon+2)
+			else if(positionAnneau<6*rayon+2)
 			{
-				abs1[j] = altuiser-rayon*5-1;
-				ord1[j] = -rayon;
+				absBad[j] = positionAnneau-rayon*5-1;
+				ordBad[j] = -rayon;
 			}
 			else
 			{
-				abs1[j] = -rayon;
-				ord1[j] = altuiser-rayon*7-2;
+				absBad[j] = -rayon;
+				ordBad[j] = positionAnneau-rayon*7-2;
 			}
 		}
 
@@ -112,8 +111,8 @@ public class Demarrage : MonoBehaviour {
 			i+= niv.nbreCasesGood;
 		}
 
-		int[] abs2 = new int[i];
-		int[] ord2 = new int[i];
+		int[] absGood = new int[i];
+		int[] ordGood = new int[i];
 
 		niveauActu = 1;
 		nbreRestantCeNiveau = tab[1].nbreCasesGood ;
@@ -127,26 +126,26 @@ public class Demarrage : MonoBehaviour {
 			}
 			nbreRestantCeNiveau--;
 			int rayon = Random.Range(tab[niveauActu-1].rayon+1,tab[niveauActu].rayon+1);
-			int altuiser = Random.Range(1,rayon*8+2);
-			if(altuiser<2*rayon+2)
+			int positionAnneau = Random.Range(1,rayon*8+2);
+			if(positionAnneau<2*rayon+2)
 			{
-				abs2[j] = altuiser-rayon-1;
-				ord2[j] = rayon;
+				absGood[j] = positionAnneau-rayon-1;
+				ordGood[j] = rayon;
 			}
-			else if(altuiser<4*rayon+2)
+			else if(positionAnneau<4*rayon+2)
 			{
-				abs2[j] = rayon;
-				ord2[j] = altuiser-rayon*3-1;
+				absGood[j] = rayon;
+				ordGood[j] = positionAnneau-rayon*3-1;
 			}
-			else if(altuiser<6*rayon+2)
+			else if(positionAnneau<6*rayon+2)
 			{
-				abs2[j] = altuiser-rayon*5-1;
-				ord2[j] = -rayon;
+				absGood[j] = positionAnneau-rayon*5-1;
+				ordGood[j] = -rayon;
 			}
 			else
 			{
-				abs2[j] = -rayon;
-				ord2[j] = altuiser-rayon*7-2;
+				absGood[j] = -rayon;
+				ordGood[j] = positionAnneau-rayon*7-2;
 			}
 		}
 
@@ -188,11 +187,11 @@ public class Demarrage : MonoBehaviour {
 					}
 					GameObject cube = (GameObject) Instantiate(clone, new Vector3(m,0,n), Quaternion.identity);
 
-					for(k = 0;k<abs1.Length&&((abs2[k]!=m||ord2[k]!=n)&&(abs1[k]!=m||ord1[k]!=n))  ;k++ );
+					for(k = 0;k<absBad.Length&&((absGood[k]!=m||ordGood[k]!=n)&&(absBad[k]!=m||ordBad[k]!=n))  ;k++ );
 
-					if(k!=abs1.Length)
+					if(k!=absBad.Length)
 					{
-						if(abs2[k]==m&&ord2[k]==n)
+						if(absGood[k]==m&&ordGood[k]==n)
 						{
 							cube.GetComponent<Zone>().setZoneType(3);
 						}

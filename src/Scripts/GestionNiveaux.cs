@@ -93,7 +93,7 @@ public class GestionNiveaux : MonoBehaviour {
 	public void niveauSuivant()
 	{
 		niveauActuel+=1;
-		nbreActionsTour = Demarrage.demar.getNbreTour();
+		nbreActionsTour = Demarrage.demar.getNbreActionsTour();
 	}
 	
 	public void finDeTour()
