@@ -59,35 +59,35 @@ public class ScriptUI : MonoBehaviour {
 
 	public bool capturePossible()
 	{
-		bool b1=false ;
+		bool allieVoisin=false ;
 		RaycastHit toucher;
 
 		Vector3 pos = CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position;
 
 		Physics.Raycast (pos+Vector3.right,Vector3.down,out toucher);
 		if ((toucher.transform.gameObject.GetComponent<Zone>())!= null) {
-						b1 = b1 || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
+						allieVoisin = allieVoisin || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
 				}
 
 		pos = CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position;
 		Physics.Raycast (pos+Vector3.left,Vector3.down,out toucher);
 		if ((toucher.transform.gameObject.GetComponent<Zone>())!= null) {
-			b1 = b1 || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
+			allieVoisin = allieVoisin || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
 		}
 
 		pos = CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position;
 		Physics.Raycast (pos+Vector3.forward,Vector3.down,out toucher);
 		if ((toucher.transform.gameObject.GetComponent<Zone>())!= null) {
-			b1 = b1 || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
+			allieVoisin = allieVoisin || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
 		}
 
 		pos = CaseActuelle.infoCase.elementSelectionne.gameObject.transform.position;
 		Physics.Raycast (pos+Vector3.back,Vector3.down,out toucher);
 		if ((toucher.transform.gameObject.GetComponent<Zone>())!= null) {
-			b1 = b1 || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
+			allieVoisin = allieVoisin || toucher.transform.gameObject.GetComponent<Zone> ().zoneType==4;
 		}
 
-		return b1 ;
+		return allieVoisin ;
 
 	}
 
