@@ -6,7 +6,7 @@ public class Zoom : MonoBehaviour {
 	public float deplSpeed = 0.2f; //fait office de vitesse de translation (oui)
 	private float deplacementGauche = 0.04f * Screen.width; // 4% de la taille de l'écran
 	private float deplacementDroite = (Screen.width) - 0.04f * Screen.width;
-	private float deplacementBas = (Screen.height) - 0.04F * Screen.height;
+	private float deplacementHaut = (Screen.height) - 0.04F * Screen.height;
 
 	public void home(){
 		transform.parent.position = new Vector3(0,transform.parent.position.y,0);
@@ -23,7 +23,7 @@ public class Zoom : MonoBehaviour {
 		if (Input.mousePosition.y < deplacementGauche) {
 			transform.parent.Translate (0, 0, -deplSpeed);
 		} else
-		if (Input.mousePosition.y > deplacementBas) {
+		if (Input.mousePosition.y > deplacementHaut) {
 			transform.parent.Translate (0, 0, deplSpeed);
 		}
 		if (transform.parent.position.x > 10) {
