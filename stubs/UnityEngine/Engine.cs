@@ -150,21 +150,21 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		internal Vector3 local, euler;
-		Transform up;
+		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Transform parent {
-			get => up;
+			get => parentTransform;
 			set {
-				up?.children.Remove(this);
-				up = value;
-				up?.children.Add(this);
+				parentTransform?.children.Remove(this);
+				parentTransform = value;
+				parentTransform?.children.Add(this);
 			}
 		}
 
 		public Vector3 position {
-			get => up == null ? local : up.position + local;
-			set => local = up == null ? value : value - up.position;
+			get => parentTransform == null ? local : parentTransform.position + local;
+			set => local = parentTransform == null ? value : value - parentTransform.position;
 		}
 
 		public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
